@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Otmetka : MonoBehaviour
+{
+	public Otmetka[] list_otm;
+}
