@@ -5,7 +5,7 @@ using UnityStandardAssets.Characters.ThirdPerson;
 using UnityStandardAssets.Vehicles.Car;
 using static System.Console;
 
-// Plays the engine: builds a scene and runs its frames.
+// Plays the engine: builds a scene, runs its frames.
 static class Program
 {
 	public static CharLife player, walker;
@@ -35,6 +35,7 @@ static class Program
 	public static void Build()
 	{
 		Object.all.Clear();
+		Object.jobs.Clear();
 		Make<Camera>();
 		Make<Collider>();
 		Rigidbody car = Make<Rigidbody>();

@@ -10,7 +10,6 @@ public class RagdollEnabler : MonoBehaviour
 		{
 			b.isKinematic = false;
 		}
-
 		return bones[0];
 	}
 }

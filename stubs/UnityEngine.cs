@@ -150,10 +150,10 @@ record struct RaycastHit(Vector3 point);
 
 static class Physics
 {
-	// Each enabled collider is ground at its height.
+	// Enabled colliders are ground planes.
 	public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
 	{
-		float h = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).Select(c => origin.Y - c.transform.position.Y)
+		float h = Object.all.OfType<Collider>().Where(c => c.enabled).Select(c => origin.Y - c.transform.position.Y)
 			.Where(d => d >= 0 && d <= maxDistance).DefaultIfEmpty(-1).Min();
 		hit = new RaycastHit(origin + direction * h);
 		return h >= 0;
