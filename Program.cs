@@ -49,15 +49,15 @@ static class Program
 		Make<CarGenerator>().cars = new[] { car.transform };
 		Make<GameMenu>();
 		Make<Dostizhenia>();
-		player = Person(true);
-		bar = Make<Image>();
-		bar.gameObject.AddComponent<LifeIndicator>();
 		walker = Person(false);
 		walker.gameObject.AddComponent<AIChar>();
 		Rigidbody bone = Make<Rigidbody>();
 		bone.isKinematic = true;
 		walker.gameObject.AddComponent<RagdollEnabler>().bones = new[] { bone };
 		walker.money = Make<Renderer>().transform;
+		player = Person(true);
+		bar = Make<Image>();
+		bar.gameObject.AddComponent<LifeIndicator>();
 		Run(2);
 	}
 

@@ -94,10 +94,12 @@ public class CharLife : MonoBehaviour
 			{
 				GameMenu.Instance.OnEnd(false, -1, 0);
 				
-				GameMenu.Instance.OnReplaySuccess += delegate()
+				GameMenu.Instance.OnReplaySuccess += Revive;
+				void Revive()
 				{
 					lifes = 30;
-				};
+					GameMenu.Instance.OnReplaySuccess -= Revive;
+				}
 			}
 			else
 			{

@@ -6,7 +6,7 @@ public class GameMenu : MonoBehaviour
 
 	public event System.Action OnReplaySuccess;
 
-	public (bool, int, int)? outcome;
+	public (bool, int, int) outcome;
 
 	void Awake()
 	{
@@ -20,7 +20,6 @@ public class GameMenu : MonoBehaviour
 
 	public void Replay()
 	{
-		outcome = null;
 		OnReplaySuccess?.Invoke();
 	}
 }

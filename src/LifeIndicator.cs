@@ -11,7 +11,7 @@ public class LifeIndicator : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		cl = (CharLife)GameObject.FindObjectOfType(typeof(CharLife));
+		cl = System.Array.Find(GameObject.FindObjectsOfType<CharLife>(), c => c.GetComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>().enabled);
 		lifesImag = GetComponent<Image>();
 
 		lifesImag.type = Image.Type.Filled;

@@ -40,7 +40,6 @@ public class Object
 	public static bool operator ==(Object a, Object b) => a ? (object)a == b : !b;
 	public static bool operator !=(Object a, Object b) => !(a == b);
 	public static T[] FindObjectsOfType<T>() => all.OfType<T>().ToArray();
-	public static Object FindObjectOfType(Type type) => all.FirstOrDefault(type.IsInstanceOfType);
 
 	public static void Frame(float deltaTime)
 	{
@@ -150,7 +149,6 @@ record struct RaycastHit(Vector3 point);
 
 static class Physics
 {
-	// Enabled colliders are ground planes.
 	public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
 	{
 		float h = Object.all.OfType<Collider>().Where(c => c.enabled).Select(c => origin.Y - c.transform.position.Y)
