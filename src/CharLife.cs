@@ -68,16 +68,16 @@ public class CharLife : MonoBehaviour
 		if (lifes <= 0)
 		{
 		 
-		 	bool releaseTheDRAKEN = false;
+		 	bool isPlayer = false;
 		 
 			// An enabled user control marks the player; the player ends the round instead of
 			// becoming a ragdoll.
 			if(GetComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonUserControl>().enabled)
 			{
-				releaseTheDRAKEN = true;
+				isPlayer = true;
 			}
 
-			if(!releaseTheDRAKEN)
+			if(!isPlayer)
 			{
 				GetComponent<Collider>().enabled = false;
 				Destroy(GetComponent<AIChar>());
@@ -90,7 +90,7 @@ public class CharLife : MonoBehaviour
 				Rigidbody r = GetComponentInChildren<RagdollEnabler>().ActivateRagdoll();
 			}
 			
-			if(releaseTheDRAKEN)
+			if(isPlayer)
 			{
 				GameMenu.Instance.OnEnd(false, -1, 0);
 				
