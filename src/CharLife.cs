@@ -23,25 +23,25 @@ public class CharLife : MonoBehaviour
 	{
 		foreach (ContactPoint c0 in c.contacts)
 		{
-			float speed = 0;
+			float damage = 0;
 
 			if (c0.otherCollider.transform.root.GetComponent<Rigidbody>())
 			{
 				// Squared speed times mass/100: 10 m/s at mass 1000 gives 1000 damage.
-				speed = c0.otherCollider.transform.root.GetComponent<Rigidbody>().velocity.sqrMagnitude
+				damage = c0.otherCollider.transform.root.GetComponent<Rigidbody>().velocity.sqrMagnitude
 					* (c0.otherCollider.transform.root.GetComponent<Rigidbody>().mass / 100);
 			}
 			else
 			{
 				// Against static objects, own speed halved, so only impacts above 10 m/s exceed
 				// the threshold.
-				speed = GetComponent<Rigidbody>().velocity.magnitude / 2;
+				damage = GetComponent<Rigidbody>().velocity.magnitude / 2;
 			}
 
-			if (speed > 5)
+			if (damage > 5)
 			{
 
-				SetDamage(speed);
+				SetDamage(damage);
 			}
 
 			// Only the first contact point is evaluated per collision.
