@@ -107,7 +107,7 @@ public class CarGenerator : MonoBehaviour
 		// Cars are placed on ground found within 5 units below the marker; no hit means no car.
 		if(Physics.Raycast(otmetka.position, Vector3.down, out hit, 5))
 		{
-			Transform tr = (Transform)Instantiate(cars[Random.Range(0, cars.Length)], hit.point, otmetka.rotation);
+			Transform tr = Instantiate(cars[Random.Range(0, cars.Length)], hit.point, otmetka.rotation);
 
 			tr.LookAt(otmetka.GetComponent<Otmetka>().list_otm[0].transform.position);
 

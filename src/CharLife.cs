@@ -87,7 +87,7 @@ public class CharLife : MonoBehaviour
 				GetComponent<Animator>().enabled = false;
 				Destroy(GetComponent<Rigidbody>());
 
-				Rigidbody r = GetComponentInChildren<RagdollEnabler>().ActivateRagdoll();
+				GetComponentInChildren<RagdollEnabler>().ActivateRagdoll();
 			}
 			
 			if(isPlayer)

@@ -4,12 +4,11 @@ public class RagdollEnabler : MonoBehaviour
 {
 	public Rigidbody[] bones;
 
-	public Rigidbody ActivateRagdoll()
+	public void ActivateRagdoll()
 	{
 		foreach (Rigidbody b in bones)
 		{
 			b.isKinematic = false;
 		}
-		return bones[0];
 	}
 }
