@@ -6,7 +6,7 @@ public class CarGenerator : MonoBehaviour
 {
     public Transform[] cars;
     Transform target;
-    float tt1;
+    float timer;
 	List<Transform> carsList = new List<Transform>();
 	Otmetka[] otmetki;
 	int limit = 7;
@@ -32,14 +32,14 @@ public class CarGenerator : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		tt1 += Time.deltaTime;
+		timer += Time.deltaTime;
 
-		if(tt1 < tick_time)
+		if(timer < tick_time)
 		{
 			return;
 		}
 
-		tt1 = 0;
+		timer = 0;
 
 		if(carsList.Count < limit)
 		{
@@ -122,7 +122,7 @@ public class CarGenerator : MonoBehaviour
 			carsList.Add(tr);
 
 			// The negative value pushes the next tick to 0.07 s after a spawn.
-			tt1 = -0.05f;
+			timer = -0.05f;
 		}
 	}
 }
